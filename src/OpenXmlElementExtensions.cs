@@ -42,8 +42,8 @@ namespace DocConvert
 				return true;
 			}
 
-			// Only the text "1" counts as on; any other Val text gives false.
-			return value.Val.InnerText == "1";
+			// "1", "true" and "on" count as on; "0", "false" and "off" as off.
+			return value.Val.Value;
 		}
 
 		public static StyleInfo GetStyle(this RunProperties rpr)

@@ -55,6 +55,15 @@ namespace DocConvert.Tests
 		{
 			Assert.Equal("# | a | b  \n", ToMarkdown(new Table(Row("Heading1", "a", "b"))));
 		}
+
+		[Fact]
+		public void BoldValueTrueIsOnAndFalseIsOff()
+		{
+			var on = new Run(new RunProperties(new Bold { Val = true }), new Text("on"));
+			var off = new Run(new RunProperties(new Bold { Val = false }), new Text("off"));
+
+			Assert.Equal("**on**off\n\n", ToMarkdown(P(null, on, off)));
+		}
 		#endregion
 	}
 }
