@@ -62,9 +62,11 @@ namespace DocConvert
 					{
 						var parags = DocParser.ParseDoc(odoc);
 
-						// Output names use only the file name, so same-named documents in
-						// different subfolders overwrite each other.
-						var outpath = Path.Combine(folderOut, Path.GetFileNameWithoutExtension(filepath)) + ".md";
+						// Output paths keep the file's subfolder under path_in, so same-named
+						// documents in different subfolders don't overwrite each other.
+						var outpath = Path.Combine(folderOut, Path.ChangeExtension(Path.GetRelativePath(folderIn, filepath), ".md"));
+
+						Directory.CreateDirectory(Path.GetDirectoryName(outpath));
 
 						MarkdownConverter.ConvertToFile(parags, outpath);
 					}

@@ -36,6 +36,7 @@ namespace DocConvert.Tests
 				P(null),
 				new Table(Row(null, "a", "b")));
 			Write(Path.Combine(root, "sub", "b.docx"), P(null, R("nested")));
+			Write(Path.Combine(root, "other", "b.docx"), P(null, R("other")));
 			var outFolder = Path.Combine(root, "out", "md");
 
 			Start(TextReader.Null, "--path_in", root, "--path_out", outFolder);
@@ -43,10 +44,11 @@ namespace DocConvert.Tests
 			Assert.Equal(
 				"# My Title\n\n## Sub\n\n**Bold** and *it* \\\\\\_\\*\\#\n\none  \ntwo\n\n | a | b  \n",
 				File.ReadAllText(Path.Combine(outFolder, "a.md")).Replace("\r\n", "\n"));
-			Assert.False(File.Exists(Path.Combine(outFolder, "b.md")));
+			Assert.False(File.Exists(Path.Combine(outFolder, "sub", "b.md")));
 
 			Start(TextReader.Null, "--path_in", root, "--path_out", outFolder, "--recurse");
-			Assert.Equal("nested\n\n", File.ReadAllText(Path.Combine(outFolder, "b.md")).Replace("\r\n", "\n"));
+			Assert.Equal("nested\n\n", File.ReadAllText(Path.Combine(outFolder, "sub", "b.md")).Replace("\r\n", "\n"));
+			Assert.Equal("other\n\n", File.ReadAllText(Path.Combine(outFolder, "other", "b.md")).Replace("\r\n", "\n"));
 
 			var filtered = Path.Combine(root, "filtered");
 			Start(TextReader.Null, "--path_in", root, "--path_out", filtered, "--filter", "none*.docx", "--recurse");
