@@ -13,13 +13,13 @@ namespace DocConvert
 		#region Methods
 		private static void Main(string[] args)
 		{
-			RunJimRunJimRunJimRun(Args.Parse(args));
+			Run(Args.Parse(args));
 		}
 
 		/// <summary>
 		/// Start doc processing
 		/// </summary>
-		private static void RunJimRunJimRunJimRun(Args arg)
+		private static void Run(Args arg)
 		{
 			// With no "--" keys at all, help is printed instead of converting the current folder.
 			if (arg.Has("help") || arg.IsEmpty)
