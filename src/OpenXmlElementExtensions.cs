@@ -56,10 +56,10 @@ namespace DocConvert
 		/// <summary>
 		/// Paragraph style carries only StyleId; bold and italic stay false.
 		/// </summary>
-		public static StyleInfo GetStyle(this ParagraphProperties rpr)
+		public static StyleInfo GetStyle(this ParagraphProperties ppr)
 		{
 			return new StyleInfo {
-				StyleId = rpr.TryGet(i => i.ParagraphStyleId).GetString()
+				StyleId = ppr.TryGet(i => i.ParagraphStyleId).GetString()
 			};
 		}
 	}
